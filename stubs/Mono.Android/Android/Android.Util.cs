@@ -1,4 +1,4 @@
-// Stand-in for Android.Util.
+// Stand-in for Android.Util (SparseIntArray, Log), AndroidX.Preference and Android.Provider.
 using System.Collections.Generic;
 
 namespace Android.Util
@@ -21,6 +21,51 @@ namespace Android.Util
         public int KeyAt(int index)
         {
             return values.Keys[index];
+        }
+    }
+}
+
+namespace Android.Util
+{
+    /// <summary>The Android log; the stand-in writes it to the .NET trace listeners.</summary>
+    public static class Log
+    {
+        public static int Info(string tag, string msg)
+        {
+            System.Diagnostics.Trace.WriteLine(msg, tag);
+            return 0;
+        }
+    }
+}
+
+namespace AndroidX.Preference
+{
+    public static class PreferenceManager
+    {
+        public static Android.Content.ISharedPreferences GetDefaultSharedPreferences(Android.Content.Context context)
+        {
+            return context.GetSharedPreferences("default_preferences", Android.Content.FileCreationMode.Private);
+        }
+    }
+}
+
+namespace Android.Provider
+{
+    public static class Telephony
+    {
+    }
+
+    public static class Settings
+    {
+        public static class Secure
+        {
+            public const string AndroidId = "android_id";
+
+            /// <summary>The device's secure settings; of these the stand-in device has its ANDROID_ID.</summary>
+            public static string GetString(Android.Content.ContentResolver resolver, string name)
+            {
+                return name == AndroidId ? StandIn.Device.AndroidId : null;
+            }
         }
     }
 }

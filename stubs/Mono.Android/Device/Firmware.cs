@@ -165,3 +165,47 @@ namespace StandIn.Firmware
         }
     }
 }
+
+namespace StandIn.Firmware
+{
+    using Android.App;
+    using Android.Content;
+
+    /// <summary>
+    /// The vendor's scan service: com.android.scanner.ENABLED switches it on and off, and
+    /// com.android.scanner.service_settings sets how it sends a read. It scans on the scan key while
+    /// it is on, and in BROADCAST mode sends each read as com.android.server.scannerservice.broadcast
+    /// with scannerdata and codetype.
+    /// </summary>
+    public class ScanService : BroadcastReceiver
+    {
+        public bool Enabled { get; private set; }
+
+        public string SendMode { get; private set; }
+
+        internal void Register()
+        {
+            var filter = new IntentFilter("com.android.scanner.ENABLED");
+            filter.AddAction("com.android.scanner.service_settings");
+            Application.Context.RegisterReceiver(this, filter);
+        }
+
+        public override void OnReceive(Context context, Intent intent)
+        {
+            if (intent.Action == "com.android.scanner.ENABLED")
+                Enabled = intent.GetBooleanExtra("enabled", false);
+            else
+                SendMode = intent.GetStringExtra("barcode_send_mode") ?? SendMode;
+        }
+
+        internal void Scan()
+        {
+            if (SendMode != "BROADCAST" || !Device.Engine.CanDecode(Device.HeldBarcodeType))
+                return;
+            var read = new Intent("com.android.server.scannerservice.broadcast");
+            read.PutExtra("scannerdata", Device.HeldBarcode);
+            read.PutExtra("codetype", Device.HeldBarcodeType);
+            Application.Context.SendBroadcast(read);
+        }
+    }
+}

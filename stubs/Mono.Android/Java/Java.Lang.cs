@@ -96,3 +96,43 @@ namespace Java.Lang
         }
     }
 }
+
+namespace Java.Lang
+{
+    public static class Thread
+    {
+        public static void Sleep(long millis)
+        {
+            System.Threading.Thread.Sleep((int)millis);
+        }
+    }
+}
+
+namespace Java.IO
+{
+    public interface ICloseable
+    {
+        void Close();
+    }
+
+    public class File : Java.Lang.Object
+    {
+        public File(string path)
+        {
+            AbsolutePath = System.IO.Path.GetFullPath(path);
+        }
+
+        public string AbsolutePath { get; }
+    }
+
+    /// <summary>An open file, as the stand-in has it: its path.</summary>
+    public sealed class FileDescriptor : Java.Lang.Object
+    {
+        internal FileDescriptor(string path)
+        {
+            Path = path;
+        }
+
+        internal string Path { get; }
+    }
+}

@@ -382,8 +382,8 @@ namespace MobileSMARTS.Dornerix
                     new List<ComboBoxTypeScannerSettingEntry>()
                     {
                         new ComboBoxTypeScannerSettingEntry() { Name = Alnotor.LR.Get("Do not add"), Value = ((int)DornerixScannerUPCAPrefixing.DoNotAdd).ToString() },
-                        new ComboBoxTypeScannerSettingEntry() { Name = Alnotor.LR.Get("Only add the system character"), Value = ((int)DornerixScannerUPCAPrefixing.AddSystemOnly).ToString() },
-                        new ComboBoxTypeScannerSettingEntry() { Name = Alnotor.LR.Get("Add the country code and the system character"), Value = ((int)DornerixScannerUPCAPrefixing.AddCountryCodeAndSystem).ToString() }
+                        new ComboBoxTypeScannerSettingEntry() { Name = Alnotor.LR.Get("Only add the system character"), Value = ((int)DornerixScannerUPCAPrefixing.AddSystemCharacterOnly).ToString() },
+                        new ComboBoxTypeScannerSettingEntry() { Name = Alnotor.LR.Get("Add the country code and the system character"), Value = ((int)DornerixScannerUPCAPrefixing.AddCountryCodeAndSystemCharacter).ToString() }
                     },
                     ((int)_upcaPrefixingSetting).ToString(), Alnotor.LR.Get("UPC-A prefixing")));
 

@@ -30,7 +30,7 @@ namespace Alnotor.Warehouse.Compact.Dornerix
                 }
 				catch (System.Exception exc)
 				{
-					Alnotor.Warehouse.Log.Write("Critical error, cannot get ID via Misc", exc, Alnotor.Warehouse.Log.LogType.FileOnly);
+					Alnotor.Log.Write("Critical error, cannot get ID via Misc", exc, Alnotor.Log.LogType.FileOnly);
 					
 					try
 					{
@@ -47,7 +47,7 @@ namespace Alnotor.Warehouse.Compact.Dornerix
 					}
 					catch (System.Exception exc1)
 					{
-						Alnotor.Warehouse.Log.Write("Critical error, cannot get ID via BASE ", exc1, Alnotor.Warehouse.Log.LogType.FileOnly);
+						Alnotor.Log.Write("Critical error, cannot get ID via BASE ", exc1, Alnotor.Log.LogType.FileOnly);
 						return "ERRORID";
 					}					
 				}

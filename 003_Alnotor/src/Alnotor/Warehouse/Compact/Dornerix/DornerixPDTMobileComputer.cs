@@ -27,7 +27,7 @@ namespace Alnotor.Warehouse.Compact.Dornerix
 
         /// <summary>
         /// After base reinitialization, the scanner is also reinitialized, but only when it is a
-        /// ScannerInt; other scanner types are left alone.
+        /// ScannerDefault, the scanner the service makes; other scanner types are left alone.
         /// </summary>
         public override void Reinitialize()
         {
@@ -37,7 +37,7 @@ namespace Alnotor.Warehouse.Compact.Dornerix
                 RemoteBarcodeScannerBase scanner = service.Scanner;
                 if (scanner != null)
                 {
-                    ScannerInt scannerInt = scanner as ScannerInt;
+                    MobileSMARTS.Dornerix.ScannerDefault scannerInt = scanner as MobileSMARTS.Dornerix.ScannerDefault;
                     if (scannerInt != null)
                     {
                         scannerInt.Reinit();

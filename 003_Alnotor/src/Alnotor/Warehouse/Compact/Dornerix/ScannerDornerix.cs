@@ -30,7 +30,7 @@ namespace Alnotor.Warehouse.Compact.Dornerix
                 RemoteBarcodeScannerBase scannerAPI = service.Scanner;
                 if (scannerAPI != null)
                 {
-                    ScannerInt mits = scannerAPI as ScannerInt;
+                    MobileSMARTS.Dornerix.ScannerDefault mits = scannerAPI as MobileSMARTS.Dornerix.ScannerDefault;
                     if (mits != null)
                         mits.Reinit();
                 }
