@@ -34,9 +34,9 @@ namespace Android.OS
     /// <summary>The device's build values: settings of the stand-in device, which Device.Reset clears.</summary>
     public static class Build
     {
-        public static string Model { get; set; }
-        public static string Display { get; set; }
-        public static string Manufacturer { get; set; }
+        public static string Model { get; set; } = "";
+        public static string Display { get; set; } = "";
+        public static string Manufacturer { get; set; } = "";
         public static string Serial { get; set; }
 
         /// <summary>The hardware serial, where the device gives it to the app.</summary>
@@ -47,7 +47,7 @@ namespace Android.OS
 
         public static class VERSION
         {
-            public static BuildVersionCodes SdkInt { get; set; }
+            public static BuildVersionCodes SdkInt { get; set; } = BuildVersionCodes.Q;
         }
     }
 

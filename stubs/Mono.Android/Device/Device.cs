@@ -15,7 +15,7 @@ namespace StandIn
     {
         static Device()
         {
-            Reset();
+            SetUp();
         }
 
         /// <summary>The serial that the vendor's Misc service gives; null where that service fails.</summary>
@@ -68,6 +68,12 @@ namespace StandIn
             Build.Manufacturer = "";
             Build.Serial = null;
             Build.VERSION.SdkInt = BuildVersionCodes.Q;
+            SetUp();
+        }
+
+        /// <summary>All but the Build values, which Android.OS.Build holds.</summary>
+        static void SetUp()
+        {
             Serial = null;
             AndroidId = Guid.NewGuid().ToString("N").Substring(0, 16);
             ScanKeyCode = 249;

@@ -703,6 +703,7 @@ namespace MobileSMARTS.Dornerix
                     _isOpen = false;
                     _scanner.StopScan();
                     _scanner.SetDecodeInfoCallBack(null);
+                    Close(null);
 
 
                     if (_scanner != null)
@@ -1031,6 +1032,7 @@ namespace MobileSMARTS.Dornerix
                     foreach (Alnotor.Barcoding.BarcodeType barcode in _supported2D)
                     {
                         int codenative = BarcodeTypeToNative(barcode);
+                        _settings[barcode] = ConvertFromScannerSettingsValue(barcode, _scanner.GetParams(codenative));
                     }
                 }
             }
