@@ -3,6 +3,7 @@
 // the scanner, to which it forwards the scan key's key events as a host does.
 //
 //   --model M  --sdk N  --display D  --serial S   the device (Build values; S is also the vendor serial)
+//   --set KEY=VALUE                               changes a setting on the scanner's settings screen, as a user
 //   --scan BARCODE:ENGINETYPE                     holds the barcode in front of the engine and presses the scan key
 using System;
 using System.Collections.Generic;
@@ -12,6 +13,7 @@ using Android.App;
 using Android.Content;
 using Android.OS;
 using Android.Views;
+using Android.Widget;
 using StandIn;
 
 namespace Host
@@ -20,6 +22,7 @@ namespace Host
     {
         public static int Main(string[] args)
         {
+            var sets = new List<string>();
             var scans = new List<string>();
             for (int i = 0; i + 1 < args.Length; i += 2)
             {
@@ -39,6 +42,9 @@ namespace Host
                         Build.Serial = value;
                         Device.Serial = value;
                         break;
+                    case "--set":
+                        sets.Add(value);
+                        break;
                     case "--scan":
                         scans.Add(value);
                         break;
@@ -57,6 +63,22 @@ namespace Host
             var device = plugin.Binder.Device;
             Console.WriteLine($"device: {device.GetType().Name} id={device.GetModelAndCode()} manufacturer={device.GetManufacturer()} keyboard={device.HasKeyboard} numeric={device.HasNumericKeyboard} arrows={device.HasArrows}");
             Console.WriteLine($"scanner: {plugin.Binder.Scanner.GetType().Name}");
+            if (sets.Count > 0)
+            {
+                // The settings screen covers the host: the host pauses the scanner, and resumes it
+                // once the user has closed the screen.
+                plugin.Binder.Scanner.DisconnectFromDecoder();
+                plugin.Binder.Scanner.ShowSettings();
+                foreach (var set in sets)
+                {
+                    var separator = set.IndexOf('=');
+                    var shown = plugin.ChangeSetting(set.Substring(0, separator), set.Substring(separator + 1));
+                    Console.WriteLine($"settings: {set.Substring(0, separator)}={shown ?? "not on the screen"}");
+                }
+                foreach (var screen in Device.Activities.ToArray())
+                    screen.Finish();
+                plugin.Binder.Scanner.ConnectToDecoder();
+            }
             foreach (var scan in scans)
             {
                 var separator = scan.LastIndexOf(':');
@@ -103,6 +125,47 @@ namespace Host
             PressScanKey(KeyEventActions.Down);
             PressScanKey(KeyEventActions.Up);
             return Read;
+        }
+
+        /// <summary>
+        /// Changes a setting on the screen in front as a user does: finds the view whose content
+        /// description is the key, and taps a switch that is not yet at the value, or the radio
+        /// button of that value. Gives what the screen then shows: the switch's state, or the text of
+        /// the checked radio button; null where the screen has no such setting.
+        /// </summary>
+        public string ChangeSetting(string key, string value)
+        {
+            var view = Find(Device.Screen, key);
+            if (view is CompoundButton button)
+            {
+                if (button.Checked != bool.Parse(value))
+                    button.PerformClick();
+                return button.Checked.ToString().ToLowerInvariant();
+            }
+            var group = view as ViewGroup;
+            if (group == null)
+                return null;
+            Find(group, value)?.PerformClick();
+            for (int i = 0; i < group.ChildCount; i++)
+            {
+                if (group.GetChildAt(i) is RadioButton { Checked: true } choice)
+                    return choice.Text;
+            }
+            return null;
+        }
+
+        static View Find(View view, string description)
+        {
+            if (view == null || view.ContentDescription == description)
+                return view;
+            var group = view as ViewGroup;
+            for (int i = 0; group != null && i < group.ChildCount; i++)
+            {
+                var found = Find(group.GetChildAt(i), description);
+                if (found != null)
+                    return found;
+            }
+            return null;
         }
 
         /// <summary>The scan key goes to the device first; what it does not take comes to the host as F12, which the host forwards to the scanner.</summary>

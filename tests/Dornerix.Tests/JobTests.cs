@@ -1,9 +1,13 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using Alnotor.Barcoding;
+using Alnotor.Barcoding.Preference;
 using Alnotor.Barcoding.Remote;
 using Alnotor.Warehouse.Compact.Dornerix;
+using Android.App;
+using Android.Content;
 using Android.OS;
 using Android.Views;
 using Host;
@@ -47,6 +51,16 @@ namespace Dornerix.Tests
             Assert.True(plugin.Bind());
             bound = true;
             return plugin.Binder;
+        }
+
+        /// <summary>Sends settings to the scanner as the host does, and as the settings screen does.</summary>
+        private static void SendSettings(params ScannerSetting[] settings)
+        {
+            var list = new ScannerSettings();
+            list.AddRange(settings);
+            var intent = new Intent("com.alnotor.SCANNER_SET_SETTINGS");
+            intent.PutExtra("xml", ScannerSettingsSerializer.Serialize(list));
+            Application.Context.SendBroadcast(intent);
         }
 
         [Fact]
@@ -186,11 +200,11 @@ namespace Dornerix.Tests
         public void ReinitializeOfTheDeviceReachesItsScanner(string model)
         {
             var binder = Start(model);
-            binder.Scanner.DisconnectFromDecoder();
+            Device.Engine.setParams(DornerixParametersHelper.ILLUMINATION, 0);
             typeof(ScannerDefault).GetField("_isNewSettings", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(binder.Scanner, true);
 
             binder.Device.Reinitialize();
-            Assert.NotNull(plugin.Scan("HELLO", "QR"));
+            Assert.Equal(1, Device.Engine.getParams(DornerixParametersHelper.ILLUMINATION));
         }
 
         [Fact]
@@ -204,6 +218,81 @@ namespace Dornerix.Tests
             bound = false;
             Assert.Equal(0, Device.OpenPlayers);
             Assert.False(Device.Engine.IsOpen);
+        }
+    
+        [Fact]
+        public void SettingsScreenChangeReachesTheEngine()
+        {
+            var scanner = Start("AUTOID Q7").Scanner;
+            scanner.DisconnectFromDecoder();
+            scanner.ShowSettings();
+
+            Assert.Equal("false", plugin.ChangeSetting("EAN13", "false"));
+            Assert.Equal("Add the country code and the system character", plugin.ChangeSetting("UPCA_Prefixing", "2"));
+            Assert.Equal(0, Device.Engine.getParams(DornerixParametersHelper.EAN13));
+            Assert.Equal(2, Device.Engine.getParams(DornerixParametersHelper.UPCA_PREAM));
+
+            scanner.ConnectToDecoder();
+            Assert.Null(plugin.Scan("4601234567893", "EAN-13"));
+            Assert.NotNull(plugin.Scan("HELLO", "QR"));
+        }
+
+        [Fact]
+        public void HostSettingsAnswerIsAppliedAndTheScannerReconnects()
+        {
+            var request = new Request();
+            Application.Context.RegisterReceiver(request, new IntentFilter("com.alnotor.SCANNER_GET_SETTINGS_FROMFORM"));
+            Start("AUTOID Q7");
+            Assert.Equal(1, request.Count);
+
+            SendSettings(new SwitchTypeScannerSetting("EAN13", false));
+            Assert.Null(plugin.Scan("4601234567893", "EAN-13"));
+            Assert.NotNull(plugin.Scan("HELLO", "QR"));
+        }
+
+        [Fact]
+        public void SavedSettingsAreReadBackWhenTheServiceStartsAgain()
+        {
+            Start("AUTOID Q7");
+            SendSettings(new SwitchTypeScannerSetting("EAN13", false));
+            plugin.Unbind();
+            Device.Engine.setParams(DornerixParametersHelper.EAN13, 1);
+
+            Assert.True(plugin.Bind());
+            Assert.Null(plugin.Scan("4601234567893", "EAN-13"));
+        }
+
+        [Theory]
+        [InlineData("2", 2)]
+        [InlineData("7", 0)]
+        public void UpcaPrefixingOutOfRangeAddsNothing(string value, int engineValue)
+        {
+            Start("AUTOID Q7");
+            SendSettings(new ComboBoxTypeScannerSetting("UPCA_Prefixing", new List<ComboBoxTypeScannerSettingEntry>(), value, null));
+
+            Assert.Equal(engineValue, Device.Engine.getParams(DornerixParametersHelper.UPCA_PREAM));
+        }
+
+        [Fact]
+        public void IntentScannerOpensTheVendorSettingsAppWhereTheDeviceHasIt()
+        {
+            var scanner = Start("PDT-90A", 27).Scanner;
+            scanner.ShowSettings();
+            Assert.Empty(Device.StartedPackages);
+
+            Device.InstalledPackages.Add("com.dornerix.scanner.activity");
+            scanner.ShowSettings();
+            Assert.Equal(new[] { "com.dornerix.scanner.activity" }, Device.StartedPackages);
+        }
+
+        private class Request : BroadcastReceiver
+        {
+            public int Count;
+
+            public override void OnReceive(Context context, Intent intent)
+            {
+                Count++;
+            }
         }
     }
 }

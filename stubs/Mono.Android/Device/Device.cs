@@ -7,6 +7,7 @@ using System.IO;
 using Android.App;
 using Android.Content;
 using Android.OS;
+using Android.Views;
 using StandIn.Firmware;
 
 namespace StandIn
@@ -38,6 +39,9 @@ namespace StandIn
 
         /// <summary>The app's running activities, the one in front last.</summary>
         public static List<Activity> Activities { get; } = new List<Activity>();
+
+        /// <summary>The views of the activity in front; null where none is running.</summary>
+        public static View Screen => Activities.Count == 0 ? null : Activities[Activities.Count - 1].ContentView;
 
         public static int SoundsPlayed { get; internal set; }
 

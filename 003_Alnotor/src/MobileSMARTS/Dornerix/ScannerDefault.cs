@@ -468,6 +468,7 @@ namespace MobileSMARTS.Dornerix
                 }
 
                 _scanner.Open();
+                _scanner.SetDecodeInfoCallBack(this);
                 _isOpen = true;
 
                 //устанока всех параметров на основании префов if 

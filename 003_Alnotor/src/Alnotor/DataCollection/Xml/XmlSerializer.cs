@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using System.Reflection;
 using System.Xml.Linq;
 
 namespace Alnotor.DataCollection.Xml
@@ -29,7 +30,7 @@ namespace Alnotor.DataCollection.Xml
         private XElement ToElement(object value)
         {
             var element = new XElement(TypeProvider.GetName(value.GetType()));
-            foreach (var property in value.GetType().GetProperties().Where(p => p.CanWrite && p.GetIndexParameters().Length == 0))
+            foreach (var property in Properties(value.GetType()))
             {
                 var propertyValue = property.GetValue(value);
                 if (propertyValue == null)
@@ -67,7 +68,7 @@ namespace Alnotor.DataCollection.Xml
             foreach (var child in element.Elements().Where(e => TypeProvider.GetType(e.Name.LocalName) != null))
             {
                 var item = FromElement(child);
-                var property = type.GetProperties().FirstOrDefault(p => p.CanWrite && p.PropertyType == item.GetType());
+                var property = Properties(type).FirstOrDefault(p => p.PropertyType == item.GetType());
                 if (property != null)
                 {
                     property.SetValue(value, item);
@@ -78,6 +79,11 @@ namespace Alnotor.DataCollection.Xml
                 }
             }
             return value;
+        }
+
+        private static IEnumerable<PropertyInfo> Properties(Type type)
+        {
+            return type.GetProperties().Where(p => p.CanWrite && p.GetIndexParameters().Length == 0);
         }
     }
 
