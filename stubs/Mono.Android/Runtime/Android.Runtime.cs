@@ -128,8 +128,7 @@ namespace Android.Runtime
         static object Call(IntPtr jobject, IntPtr jmethod, JValue* parms)
         {
             var member = JavaVM.MethodName(jmethod);
-            var arguments = JavaVM.Arguments(member.Substring(member.IndexOf('.') + 1), (JniArgumentValue*)parms);
-            return JavaVM.Call(jobject, member, arguments);
+            return JavaVM.Call(jobject, member, JavaVM.Arguments(member, (JniArgumentValue*)parms));
         }
 
         public static bool IsInstanceOf(IntPtr obj, IntPtr clazz)

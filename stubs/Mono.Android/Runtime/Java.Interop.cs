@@ -123,9 +123,8 @@ namespace Java.Interop
         /// </summary>
         object Invoke(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters, bool isAbstract)
         {
-            var signature = encodedMember.Substring(encodedMember.IndexOf('.') + 1);
             var nonVirtual = !isAbstract && self.GetType() != members.ManagedPeerType;
-            return JavaVM.Call(self.PeerReference.Handle, encodedMember, JavaVM.Arguments(signature, parameters), nonVirtual);
+            return JavaVM.Call(self.PeerReference.Handle, encodedMember, JavaVM.Arguments(encodedMember, parameters), nonVirtual);
         }
     }
 
@@ -152,8 +151,7 @@ namespace Java.Interop
 
         public JniObjectReference InvokeObjectMethod(string encodedMember, JniArgumentValue* parameters)
         {
-            var signature = encodedMember.Substring(encodedMember.IndexOf('.') + 1);
-            return new JniObjectReference(JavaVM.CallStatic(className, encodedMember, JavaVM.Arguments(signature, parameters)) as IntPtr? ?? IntPtr.Zero);
+            return new JniObjectReference(JavaVM.CallStatic(className, encodedMember, JavaVM.Arguments(encodedMember, parameters)) as IntPtr? ?? IntPtr.Zero);
         }
     }
 

@@ -216,9 +216,11 @@ namespace StandIn
             }
         }
 
-        internal static unsafe object[] Arguments(string signature, JniArgumentValue* values)
+        /// <summary>The arguments of a call, read by the parameter types of its "name.signature" or signature.</summary>
+        internal static unsafe object[] Arguments(string member, JniArgumentValue* values)
         {
             var arguments = new List<object>();
+            var signature = member.Substring(member.IndexOf('('));
             for (int i = 1; signature[i] != ')'; i++)
             {
                 var kind = signature[i];
