@@ -123,10 +123,13 @@ namespace Dornerix.Tests
             Assert.Equal(scanner, Start(model, sdk).Scanner.GetType().Name);
         }
 
-        [Fact]
-        public void ScanKeyReadsBeepsAndTurnsTheScannerOff()
+        [Theory]
+        [InlineData("Q7_V1.0.075", "A1B2,C3")]
+        [InlineData("Q7_V1.0.075 release-keys", "A1B2,C3")]
+        [InlineData("Q7_V1.0.075", "")]
+        public void ScanKeyReadsBeepsAndTurnsTheScannerOff(string display, string serial)
         {
-            var scanner = Start("AUTOID Q7", display: "Q7_V1.0.075").Scanner;
+            var scanner = Start("AUTOID Q7", serial: serial, display: display).Scanner;
             Assert.Equal(3, Device.Engine.getParams(DornerixParametersHelper.DM));
             Assert.Equal(1, Device.Engine.getParams(DornerixParametersHelper.ILLUMINATION));
 
@@ -142,6 +145,7 @@ namespace Dornerix.Tests
             Assert.True(Device.Engine.IsScanning);
             plugin.PressScanKey(KeyEventActions.Up);
             Assert.False(Device.Engine.IsScanning);
+            Assert.Equal("01234 " + BarcodeType.Code128, plugin.Scan("01234", "Code128/ISBT128"));
         }
 
         [Theory]

@@ -39,6 +39,12 @@ namespace Android.Content
             return null;
         }
 
+        public void UnregisterReceiver(BroadcastReceiver receiver)
+        {
+            lock (Device.Receivers)
+                Device.Receivers.RemoveAll(r => r.Receiver == receiver);
+        }
+
         /// <summary>Delivers the broadcast to each receiver registered for its action, in the order they registered.</summary>
         public void SendBroadcast(Intent intent)
         {
@@ -229,6 +235,12 @@ namespace Android.Content
         public Intent SetFlags(ActivityFlags flags)
         {
             this.flags = flags;
+            return this;
+        }
+
+        public Intent AddFlags(ActivityFlags flags)
+        {
+            this.flags |= flags;
             return this;
         }
     }

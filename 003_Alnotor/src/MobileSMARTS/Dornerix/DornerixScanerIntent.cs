@@ -163,6 +163,12 @@ namespace MobileSMARTS.Dornerix
             return true;
         }
 
+        protected override void Dispose(bool disposing)
+        {
+            context.UnregisterReceiver(broadcastReceiverDornerixScanerIntent);
+            base.Dispose(disposing);
+        }
+
         private BarcodeType ConvertIntentToBarcodeType(string value)
         {
             switch (value)

@@ -57,6 +57,7 @@ namespace MobileSMARTS.Dornerix
 
         private ScanKeyService _scanKeyService = ScanKeyService.Instance;
         private ScanKeyBinder _callBackKeyBinder;
+        private SettingsReceiver _settingsReceiver;
 
         #region Scanner run types
         static Alnotor.Barcoding.BarcodeType[] _supported2D = new[]
@@ -160,6 +161,7 @@ namespace MobileSMARTS.Dornerix
                 SettingsReceiver serReceiver = new SettingsReceiver();
                 serReceiver.SettingsReciverEvent += ChangeDefSettingsFromShared;
                 context.RegisterReceiver(serReceiver, new IntentFilter("com.alnotor.SCANNER_SET_SETTINGS"));
+                _settingsReceiver = serReceiver;
                 GetDefSettingIntent();
                 base.Initialize();
                 Connect();
@@ -212,8 +214,8 @@ namespace MobileSMARTS.Dornerix
                 return true;
             }
 
-            int iBuild = ((_build.Length > 3) ? int.Parse(_build.Substring(_build.Length - 3).Replace(".", "").Replace("_", "")) : 0);
-            bool IsQ9C = ((_serial.Substring(0, 3) == "Q9C") && (iBuild >= 73));
+            int iBuild = ((_build.Length > 3) && int.TryParse(_build.Substring(_build.Length - 3).Replace(".", "").Replace("_", ""), out int parsedBuild) ? parsedBuild : 0);
+            bool IsQ9C = (_serial.StartsWith("Q9C", StringComparison.Ordinal) && (iBuild >= 73));
 
             return IsQ9C;
         }
@@ -393,7 +395,7 @@ namespace MobileSMARTS.Dornerix
                 Intent intent = new Intent(context, typeof(SettingsActivity));
                 intent.PutExtra("xml", xml);
                 intent.SetFlags(ActivityFlags.PreviousIsTop);
-                intent.SetFlags(ActivityFlags.NewTask);
+                intent.AddFlags(ActivityFlags.NewTask);
                 context.StartActivity(intent);
             }
             catch (Exception ex)
@@ -691,6 +693,10 @@ namespace MobileSMARTS.Dornerix
             {
                 lock (_lock)
                 {
+                    if (_settingsReceiver != null)
+                    {
+                        context.UnregisterReceiver(_settingsReceiver);
+                    }
                     if (_beep != null)
                     {
                         _beep.Close();
@@ -766,7 +772,7 @@ namespace MobileSMARTS.Dornerix
                 case "GS1-128":
                     return Alnotor.Barcoding.BarcodeType.GS1128;
                 case "Code128/ISBT128":
-                    return Alnotor.Barcoding.BarcodeType.GS1128;
+                    return Alnotor.Barcoding.BarcodeType.CODE128;
                 case "EAN-8":
                     return Alnotor.Barcoding.BarcodeType.EAN8;
                 case "EAN-13":

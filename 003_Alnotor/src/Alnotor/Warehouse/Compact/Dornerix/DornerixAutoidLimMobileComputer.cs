@@ -21,9 +21,8 @@ namespace Alnotor.Warehouse.Compact.Dornerix
             string id = string.Empty;
             try
             {
-                Misc misc = new Com.Dornerix.Misc.Misc();
+                using Misc misc = new Com.Dornerix.Misc.Misc();
                 id = misc.SN;
-                misc.Dispose();
             }
             catch (Exception ex)
             {

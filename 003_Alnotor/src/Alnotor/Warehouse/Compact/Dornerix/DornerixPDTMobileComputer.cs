@@ -181,9 +181,8 @@ namespace Alnotor.Warehouse.Compact.Dornerix
                 }
                 // A fresh Misc object is made and released on each try rather than kept open
                 // between tries.
-                Misc misc = new Misc();
+                using Misc misc = new Misc();
                 serial = misc.SN;
-                misc.Dispose();
                 retry++;
                 Android.Util.Log.Info("DornerixMobileSmarts", String.Format("Try №{0} | serial: {1}", retry, serial)); 
             }

@@ -33,8 +33,8 @@ namespace Alnotor.Warehouse.Compact.Dornerix
         }
 
         // Picks the device handler by exact model string; unmatched models fall back to the
-        // generic PDT handler. Any exception in a constructor yields null instead of crashing the
-        // service.
+        // generic PDT handler. Any exception in a constructor is logged and yields null instead of
+        // crashing the service.
         protected override RemoteBarcodeDeviceBase CreateRemoteBarcodeDevice()
         {
             try
@@ -57,14 +57,15 @@ namespace Alnotor.Warehouse.Compact.Dornerix
                         return new DornerixPDTMobileComputer(this);
                 }
             }
-            catch (System.Exception)
+            catch (System.Exception ex)
             {
+                Log.Write("Dornerix device create error ", ex, Log.LogType.Error);
             }
             return null;
         }
 
         // Only the PDT-90A on Android 8.1 (OMr1) uses the intent-based scanner; every other model
-        // and version uses the default scanner. A failing constructor returns null.
+        // and version uses the default scanner. A failing constructor is logged and returns null.
         protected override RemoteBarcodeScannerBase CreateRemoteBarcodeScanner()
         {
             try
@@ -81,8 +82,9 @@ namespace Alnotor.Warehouse.Compact.Dornerix
                         return new ScannerDefault(this);
                 }
             }            
-            catch (System.Exception)
+            catch (System.Exception ex)
             {
+                Log.Write("Dornerix scanner create error ", ex, Log.LogType.Error);
             }
             return null;
         }

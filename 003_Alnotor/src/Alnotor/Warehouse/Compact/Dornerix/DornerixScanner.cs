@@ -287,10 +287,8 @@ namespace Alnotor.Warehouse.Compact.Dornerix
         {
             switch (nativeType)
             {
-                // Two native names map to GS1128. A decode reported as "Code128/ISBT128" therefore
-                // reaches the app as GS1128.
                 case "GS1-128": return Alnotor.Barcoding.BarcodeType.GS1128;
-                case "Code128/ISBT128": return Alnotor.Barcoding.BarcodeType.GS1128;
+                case "Code128/ISBT128": return Alnotor.Barcoding.BarcodeType.CODE128;
                 case "EAN-8": return Alnotor.Barcoding.BarcodeType.EAN8;
                 case "EAN-13": return Alnotor.Barcoding.BarcodeType.EAN13;
                 case "PDF417": return Alnotor.Barcoding.BarcodeType.PDF417;

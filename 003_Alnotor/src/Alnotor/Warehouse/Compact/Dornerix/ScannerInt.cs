@@ -491,11 +491,14 @@ namespace Alnotor.Warehouse.Compact.Dornerix
             try
             {
                 // Drops the old handle without closing it and forces InitScanner to build a new
-                // one with fresh preferences. Connect never throws, so this method returns true
-                // even when the connection failed.
+                // one with fresh preferences. Connect never throws; a failed connection returns
+                // false.
                 _scanner = null;
                 isOpened = false;
-                Connect();
+                if (!Connect())
+                {
+                    return false;
+                }
             }
             catch
             {
@@ -531,15 +534,16 @@ namespace Alnotor.Warehouse.Compact.Dornerix
 
 
         /// <summary>
-        /// Maps the decoder's type name to a BarcodeType. Both Code128 names come back as GS1-128.
+        /// Maps the decoder's type name to a BarcodeType.
         /// </summary>
         private BarcodeType NativeToBarcodeType(string nativeType)
         {
             switch (nativeType)
             {
                 case "GS1-128":
-                case "Code128/ISBT128":
                     return BarcodeType.GS1128_EAN128;
+                case "Code128/ISBT128":
+                    return BarcodeType.CODE128;
                 case "EAN-8":
                     return BarcodeType.EAN8;
                 case "EAN-13":
@@ -937,8 +941,7 @@ namespace Alnotor.Warehouse.Compact.Dornerix
                 Android.Content.Res.AssetFileDescriptor file = activity.Resources.OpenRawResourceFd(Resource.Raw.beep);
                 mediaPlayer.SetDataSource(file.FileDescriptor, file.StartOffset, file.Length);
                 file.Close();
-                // Left channel at 0 and right channel at 1.
-                mediaPlayer.SetVolume(BEEP_VOLUME_MIN, BEEP_VOLUME_MAX);
+                mediaPlayer.SetVolume(BEEP_VOLUME_MAX, BEEP_VOLUME_MAX);
                 mediaPlayer.Prepare();
                 return mediaPlayer;
             }
