@@ -233,7 +233,7 @@ namespace MobileSMARTS.Dornerix
 
         private void FirstRun(Scanner scanner)
         {
-            var prefs = context.GetSharedPreferences("FirstRun", 0);
+            var prefs = context.GetSharedPreferences("FirstRun", FileCreationMode.Private);
             ISharedPreferencesEditor edit = prefs.Edit();//редактор именно этого префа
 
             bool b = prefs.GetBoolean("FirstRun", true);
@@ -265,7 +265,7 @@ namespace MobileSMARTS.Dornerix
         private bool DefSettingsGetFromShared()
         {
             //возвращает из префа1 с типами кодов для дефолтных типов
-            var prefs = context.GetSharedPreferences("ScannerSettings", 0);
+            var prefs = context.GetSharedPreferences("ScannerSettings", FileCreationMode.Private);
             var edit = prefs.Edit();//редактор именно этого префа
             var dictprefs = prefs.All;
             if (dictprefs is null || dictprefs.Count == 0)
@@ -302,7 +302,7 @@ namespace MobileSMARTS.Dornerix
 
         private void DefSettingsSaveToShared()
         {
-            var prefs = context.GetSharedPreferences("ScannerSettings", 0);
+            var prefs = context.GetSharedPreferences("ScannerSettings", FileCreationMode.Private);
             var edit = prefs.Edit();//редактор именно этого префа
             foreach (var item in _defsettings)
             {

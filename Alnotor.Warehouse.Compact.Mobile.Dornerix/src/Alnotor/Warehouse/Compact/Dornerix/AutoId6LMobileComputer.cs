@@ -203,7 +203,7 @@ namespace Alnotor.Warehouse.Compact.Dornerix
             {
                 int key = res.KeyAt(i);
                 int value = scanner.GetParams(key);
-                settingsEditor.PutString(key.ToString() ?? "", value.ToString() ?? "");
+                settingsEditor.PutString(key.ToString(), value.ToString());
                 ss.Add(key, value);
             }
             settingsEditor.Commit();
@@ -255,7 +255,7 @@ namespace Alnotor.Warehouse.Compact.Dornerix
                         foreach (BarcodeType supportedType in Supported2D)
                         {
                             int params_type = BarcodeTypeToNative(supportedType);
-                            defsettings.Add(supportedType, _scanner.GetParams(params_type) == 1 ? true : false);
+                            defsettings.Add(supportedType, _scanner.GetParams(params_type) == 1);
                         }
                 }
                 catch (Exception ex)
@@ -411,143 +411,143 @@ namespace Alnotor.Warehouse.Compact.Dornerix
         }
         int BarcodeTypeToNative(BarcodeType type)
         {
-            int tp = (int)-1;
+            int tp = -1;
             switch (type)
             {
                 case BarcodeType.AustralianPost:
-                    tp = (int)DornerixParametersHelper.AUSPOST;
+                    tp = DornerixParametersHelper.AUSPOST;
                     break;
                 case BarcodeType.Aztec:
-                    tp = (int)DornerixParametersHelper.AZTECCODE;
+                    tp = DornerixParametersHelper.AZTECCODE;
                     break;
                 case BarcodeType.Bookland:
-                    tp = (int)DornerixParametersHelper.BOOKLAND;
+                    tp = DornerixParametersHelper.BOOKLAND;
                     break;
                 case BarcodeType.China25:
-                    tp = (int)DornerixParametersHelper.CHINAPOST;
+                    tp = DornerixParametersHelper.CHINAPOST;
                     break;
                 case BarcodeType.Codabar:
-                    tp = (int)DornerixParametersHelper.CODEBAR;
+                    tp = DornerixParametersHelper.CODEBAR;
                     break;
                 case BarcodeType.CodeBlockF:
-                    tp = (int)DornerixParametersHelper.CODEBLOCKF;
+                    tp = DornerixParametersHelper.CODEBLOCKF;
                     break;
                 case BarcodeType.Code11:
-                    tp = (int)DornerixParametersHelper.CODE11;
+                    tp = DornerixParametersHelper.CODE11;
                     break;
                 case BarcodeType.Code128:
-                    tp = (int)DornerixParametersHelper.CODE128;
+                    tp = DornerixParametersHelper.CODE128;
                     break;
                 case BarcodeType.Code39:
-                    tp = (int)DornerixParametersHelper.CODE39;
+                    tp = DornerixParametersHelper.CODE39;
                     break;
                 case BarcodeType.Code93:
-                    tp = (int)DornerixParametersHelper.CODE93;
+                    tp = DornerixParametersHelper.CODE93;
                     break;
                 case BarcodeType.CCAB:
-                    tp = (int)DornerixParametersHelper.COMPOSITE_CC_AB;
+                    tp = DornerixParametersHelper.COMPOSITE_CC_AB;
                     break;
                 case BarcodeType.CCC:
-                    tp = (int)DornerixParametersHelper.COMPOSITE_CC_C;
+                    tp = DornerixParametersHelper.COMPOSITE_CC_C;
                     break;
                 case BarcodeType.TLC39:
-                    tp = (int)DornerixParametersHelper.COMPOSITE_TLC_39;
+                    tp = DornerixParametersHelper.COMPOSITE_TLC_39;
                     break;
                 case BarcodeType.Composite:
-                    tp = (int)DornerixParametersHelper.COMPOSITE;
+                    tp = DornerixParametersHelper.COMPOSITE;
                     break;
                 case BarcodeType.DataMatrix:
-                    tp = (int)DornerixParametersHelper.DM;
+                    tp = DornerixParametersHelper.DM;
                     break;
                 case BarcodeType.Discrete2of5:
-                    tp = (int)DornerixParametersHelper.D25;
+                    tp = DornerixParametersHelper.D25;
                     break;
                 case BarcodeType.GS1_128:
-                    tp = (int)DornerixParametersHelper.GS1128;
+                    tp = DornerixParametersHelper.GS1128;
                     break;
                 case BarcodeType.EAN13:
-                    tp = (int)DornerixParametersHelper.EAN13;
+                    tp = DornerixParametersHelper.EAN13;
                     break;
                 case BarcodeType.EAN8:
-                    tp = (int)DornerixParametersHelper.EAN8;
+                    tp = DornerixParametersHelper.EAN8;
                     break;
                 case BarcodeType.RSSExpanded:
-                    tp = (int)DornerixParametersHelper.RSS_EXPANDED;
+                    tp = DornerixParametersHelper.RSS_EXPANDED;
                     break;
                 case BarcodeType.RSSLimited:
-                    tp = (int)DornerixParametersHelper.RSS_LIMIT;
+                    tp = DornerixParametersHelper.RSS_LIMIT;
                     break;
                 case BarcodeType.RSS14:
-                    tp = (int)DornerixParametersHelper.RSS14;
+                    tp = DornerixParametersHelper.RSS14;
                     break;
                 case BarcodeType.Interleaved25:
-                    tp = (int)DornerixParametersHelper.I25;
+                    tp = DornerixParametersHelper.I25;
                     break;
                 case BarcodeType.ISBT128:
-                    tp = (int)DornerixParametersHelper.ISBT128;
+                    tp = DornerixParametersHelper.ISBT128;
                     break;
                 case BarcodeType.Japan_Postal:
-                    tp = (int)DornerixParametersHelper.JAPPOST;
+                    tp = DornerixParametersHelper.JAPPOST;
                     break;
                 case BarcodeType.Korea3of5:
-                    tp = (int)DornerixParametersHelper.K35;
+                    tp = DornerixParametersHelper.K35;
                     break;
                 case BarcodeType.Matrix2of5:
-                    tp = (int)DornerixParametersHelper.M25;
+                    tp = DornerixParametersHelper.M25;
                     break;
                 case BarcodeType.MaxiCode:
-                    tp = (int)DornerixParametersHelper.MAXICODE;
+                    tp = DornerixParametersHelper.MAXICODE;
                     break;
                 case BarcodeType.MicroPDF417:
-                    tp = (int)DornerixParametersHelper.MICROPDF417;
+                    tp = DornerixParametersHelper.MICROPDF417;
                     break;
                 case BarcodeType.MicroQR:
-                    tp = (int)DornerixParametersHelper.MICROQR;
+                    tp = DornerixParametersHelper.MICROQR;
                     break;
                 case BarcodeType.MSI:
-                    tp = (int)DornerixParametersHelper.MSI;
+                    tp = DornerixParametersHelper.MSI;
                     break;
                 case BarcodeType.Netherlands_KIX_Code:
-                    tp = (int)DornerixParametersHelper.NETHERLANDS_KIX_CODE;
+                    tp = DornerixParametersHelper.NETHERLANDS_KIX_CODE;
                     break;
                 case BarcodeType.PDF417:
-                    tp = (int)DornerixParametersHelper.PDF417;
+                    tp = DornerixParametersHelper.PDF417;
                     break;
                 case BarcodeType.Planet:
-                    tp = (int)DornerixParametersHelper.PLANET;
+                    tp = DornerixParametersHelper.PLANET;
                     break;
                 case BarcodeType.Postnet:
-                    tp = (int)DornerixParametersHelper.POSTNET;
+                    tp = DornerixParametersHelper.POSTNET;
                     break;
                 case BarcodeType.QRCode:
-                    tp = (int)DornerixParametersHelper.QRCODE;
+                    tp = DornerixParametersHelper.QRCODE;
                     break;
                 case BarcodeType.Telepen:
-                    tp = (int)DornerixParametersHelper.TELEPEN;
+                    tp = DornerixParametersHelper.TELEPEN;
                     break;
                 case BarcodeType.TCIF_Linked_Code39:
-                    tp = (int)DornerixParametersHelper.COMPOSITE_TLC_39;
+                    tp = DornerixParametersHelper.COMPOSITE_TLC_39;
                     break;
                 case BarcodeType.TriOptic39:
-                    tp = (int)DornerixParametersHelper.TRIC39;
+                    tp = DornerixParametersHelper.TRIC39;
                     break;
                 case BarcodeType.UK_Plessey:
-                    tp = (int)DornerixParametersHelper.BRITISHPOST;
+                    tp = DornerixParametersHelper.BRITISHPOST;
                     break;
                 case BarcodeType.UPCA:
-                    tp = (int)DornerixParametersHelper.UPCA;
+                    tp = DornerixParametersHelper.UPCA;
                     break;
                 case BarcodeType.UPCE:
-                    tp = (int)DornerixParametersHelper.UPCE;
+                    tp = DornerixParametersHelper.UPCE;
                     break;
                 case BarcodeType.UPCE1:
-                    tp = (int)DornerixParametersHelper.UPCE1;
+                    tp = DornerixParametersHelper.UPCE1;
                     break;
                 case BarcodeType.UPU_FICS_Postal:
-                    tp = (int)DornerixParametersHelper.UPU_FICS_POSTAL;
+                    tp = DornerixParametersHelper.UPU_FICS_POSTAL;
                     break;
                 case BarcodeType.USPS_4CB:
-                    tp = (int)DornerixParametersHelper.USPS_4CB;
+                    tp = DornerixParametersHelper.USPS_4CB;
                     break;
             }
             return tp;
@@ -577,7 +577,7 @@ namespace Alnotor.Warehouse.Compact.Dornerix
                             if (defaultType != type)
                             {
                                 int sn_type = BarcodeTypeToNative(defaultType);
-                                if (sn_type != (int)-1)
+                                if (sn_type != -1)
                                 {
                                     _scanner.SetParams(sn_type, 0);
                                 }
@@ -585,7 +585,7 @@ namespace Alnotor.Warehouse.Compact.Dornerix
                         }
                     }
                     int params_type = BarcodeTypeToNative(type);
-                    if (params_type != (int)-1)
+                    if (params_type != -1)
                     {
                         _scanner.SetParams(params_type, 1);
                     }
@@ -602,7 +602,7 @@ namespace Alnotor.Warehouse.Compact.Dornerix
                 if (_scanner != null && isOpened)
                 {
                     int params_type = BarcodeTypeToNative(type);
-                    if (params_type != (int)-1)
+                    if (params_type != -1)
                     {
                         _scanner.SetParams(params_type, 0);
                     }
@@ -623,7 +623,7 @@ namespace Alnotor.Warehouse.Compact.Dornerix
                         foreach (KeyValuePair<BarcodeType, bool> defaultType in defsettings)
                         {
                             int params_type = BarcodeTypeToNative(defaultType.Key);
-                            if (params_type != (int)-1)
+                            if (params_type != -1)
                             {
                                 _scanner.SetParams(params_type, defaultType.Value ? 1 : 0);
                             }
@@ -646,7 +646,7 @@ namespace Alnotor.Warehouse.Compact.Dornerix
                     foreach (BarcodeType supportedType in Supported2D)
                     {
                         int params_type = BarcodeTypeToNative(supportedType);
-                        settings.Add(supportedType, _scanner.GetParams(params_type) == 1 ? true : false);
+                        settings.Add(supportedType, _scanner.GetParams(params_type) == 1);
                     }
             }
             catch (Exception ex)
@@ -664,7 +664,7 @@ namespace Alnotor.Warehouse.Compact.Dornerix
                         foreach (KeyValuePair<BarcodeType, bool> defaultType in settings)
                         {
                             int params_type = BarcodeTypeToNative(defaultType.Key);
-                            if (params_type != (int)-1)
+                            if (params_type != -1)
                             {
                                 _scanner.SetParams(params_type, defaultType.Value ? 1 : 0);
                             }

@@ -60,9 +60,8 @@ namespace Alnotor.Warehouse.Compact.Dornerix
 				
 				string txt = Build.Model + "-" + serialNumber;
 				txt = txt.Trim();
-				// new char[1] holds a single '\0', so trailing and leading NUL characters are
-				// removed from the string.
-				txt = txt.Trim(new char[1]);
+				// Leading and trailing NUL characters are removed from the string.
+				txt = txt.Trim('\0');
 				txt = txt.Replace(" ", "");
 				_deviceModelAndSerial = txt;
 			}

@@ -69,7 +69,7 @@ namespace Alnotor.Warehouse.Compact.Dornerix
                     Log.Write("Critical error, cannot get ID via Misc", ex);
                     try
                     {
-                        if ((int)Build.VERSION.SdkInt >= 29)
+                        if (Build.VERSION.SdkInt >= BuildVersionCodes.Q)
                         {
                             snum = base.GetModelAndCode();
                         }
@@ -104,7 +104,7 @@ namespace Alnotor.Warehouse.Compact.Dornerix
                 textidd = textidd.Trim();
                 // Trailing NUL characters and all spaces are stripped so the same device always
                 // yields the same ID string.
-                textidd = textidd.Trim((char)0);
+                textidd = textidd.Trim('\0');
                 textidd = textidd.Replace(" ", "");
                 idd = textidd;
             }
