@@ -82,8 +82,7 @@ namespace MobileSMARTS.Dornerix
         private bool IsFirstRun()
         {
             var sh = AndroidX.Preference.PreferenceManager.GetDefaultSharedPreferences(context);
-            bool value = sh.GetString("firstrun", "true") == "true";
-            return value;
+            return sh.GetString("firstrun", "true") == "true";
         }
 
         private void SetFirstRun()

@@ -158,10 +158,9 @@ namespace MobileSMARTS.Dornerix
                 }
 
                 // чтобы потом в файл зиписать ключи
-                SettingsReceiver serReceiver = new SettingsReceiver();
-                serReceiver.SettingsReciverEvent += ChangeDefSettingsFromShared;
-                context.RegisterReceiver(serReceiver, new IntentFilter("com.alnotor.SCANNER_SET_SETTINGS"));
-                _settingsReceiver = serReceiver;
+                _settingsReceiver = new SettingsReceiver();
+                _settingsReceiver.SettingsReciverEvent += ChangeDefSettingsFromShared;
+                context.RegisterReceiver(_settingsReceiver, new IntentFilter("com.alnotor.SCANNER_SET_SETTINGS"));
                 GetDefSettingIntent();
                 base.Initialize();
                 Connect();
@@ -215,9 +214,7 @@ namespace MobileSMARTS.Dornerix
             }
 
             int iBuild = ((_build.Length > 3) && int.TryParse(_build.Substring(_build.Length - 3).Replace(".", "").Replace("_", ""), out int parsedBuild) ? parsedBuild : 0);
-            bool IsQ9C = (_serial.StartsWith("Q9C", StringComparison.Ordinal) && (iBuild >= 73));
-
-            return IsQ9C;
+            return _serial.StartsWith("Q9C", StringComparison.Ordinal) && iBuild >= 73;
         }
 
         private void RegisterScanKeyBinderCallback()
@@ -236,11 +233,7 @@ namespace MobileSMARTS.Dornerix
             var prefs = context.GetSharedPreferences("FirstRun", FileCreationMode.Private);
             ISharedPreferencesEditor edit = prefs.Edit();//редактор именно этого префа
 
-            bool b = prefs.GetBoolean("FirstRun", true);
-
-            var w = prefs.Contains("FirstRun");
-
-            if (b)
+            if (prefs.GetBoolean("FirstRun", true))
             {
                 InitSettings();
                 edit.PutBoolean("FirstRun", false).Commit();//запись одного значения
@@ -266,7 +259,6 @@ namespace MobileSMARTS.Dornerix
         {
             //возвращает из префа1 с типами кодов для дефолтных типов
             var prefs = context.GetSharedPreferences("ScannerSettings", FileCreationMode.Private);
-            var edit = prefs.Edit();//редактор именно этого префа
             var dictprefs = prefs.All;
             if (dictprefs is null || dictprefs.Count == 0)
             {
@@ -307,9 +299,7 @@ namespace MobileSMARTS.Dornerix
             foreach (var item in _defsettings)
             {
                 // сохраняет в префы1 с именами типов кодов и их значениями
-                string key = item.Key.ToString();
-                bool val = item.Value;
-                edit.PutBoolean(key, val).Commit();
+                edit.PutBoolean(item.Key.ToString(), item.Value).Commit();
             }
 
             edit.PutInt(UPCA_PREFIXING_KEY, (int)_upcaPrefixingSetting).Commit();

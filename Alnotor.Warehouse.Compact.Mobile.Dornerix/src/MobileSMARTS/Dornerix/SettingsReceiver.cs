@@ -15,8 +15,7 @@ namespace MobileSMARTS.Dornerix
             var deserializer = new XmlSerializer();
             deserializer.TypeProvider.Add(typeof(SettingAtom), "Setting");
             deserializer.TypeProvider.Add(typeof(SettingAtomCollection), "SettingsList");
-            var ss = (SettingAtomCollection)deserializer.Deserialize(xml);
-            SettingsReciverEvent?.Invoke(this, ss);
+            SettingsReciverEvent?.Invoke(this, (SettingAtomCollection)deserializer.Deserialize(xml));
         }
     }
 }

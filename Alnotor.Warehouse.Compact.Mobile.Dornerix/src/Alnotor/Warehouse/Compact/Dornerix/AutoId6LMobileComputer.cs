@@ -406,8 +406,7 @@ namespace Alnotor.Warehouse.Compact.Dornerix
 
         BarcodeType NativeToBarcodeType(int parameter)
         {
-            BarcodeType tp = BarcodeType.Unknown;
-            return tp;
+            return BarcodeType.Unknown;
         }
         int BarcodeTypeToNative(BarcodeType type)
         {

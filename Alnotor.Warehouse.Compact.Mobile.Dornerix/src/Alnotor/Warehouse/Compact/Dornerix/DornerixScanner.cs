@@ -221,8 +221,7 @@ namespace Alnotor.Warehouse.Compact.Dornerix
             var pref = PreferenceManager.GetDefaultSharedPreferences(context);
             // Stored as the string "true" or "false". A missing key reads as "true", so a fresh
             // install counts as first run.
-            var firstRun = pref.GetString("firstrun", "true") == "true";
-            return firstRun;
+            return pref.GetString("firstrun", "true") == "true";
         }
 
         private void SetFirstRun()

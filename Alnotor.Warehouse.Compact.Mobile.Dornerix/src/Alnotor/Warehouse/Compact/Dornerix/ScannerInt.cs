@@ -233,7 +233,7 @@ namespace Alnotor.Warehouse.Compact.Dornerix
                     // Decoding is detached while the vendor app is in front. Reinit restores it by
                     // building a new scanner.
                     _scanner.SetDecodeInfoCallBack(null);
-                    i.AddCategory("android.intent.category.LAUNCHER");
+                    i.AddCategory(Android.Content.Intent.CategoryLauncher);
                     this.context.StartActivity(i);
 
                     // Set only when the vendor app actually launched. A missing package leaves the
