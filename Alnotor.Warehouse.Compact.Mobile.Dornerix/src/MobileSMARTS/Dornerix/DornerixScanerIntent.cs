@@ -210,7 +210,7 @@ namespace MobileSMARTS.Dornerix
         {
             if (intent.Action == Alnotor.Warehouse.Compact.Dornerix.DornerixParametersHelper.SCANACTION)
             {
-                scanResult = intent.GetStringExtra(DornerixParametersHelper.ScannerdData);
+                scanResult = intent.GetStringExtra(DornerixParametersHelper.ScannerData);
                 type = intent.GetStringExtra(DornerixParametersHelper.CodeType);
             }
 

@@ -60,7 +60,7 @@ namespace MobileSMARTS.Dornerix
         private SettingsReceiver _settingsReceiver;
 
         #region Scanner run types
-        static Alnotor.Barcoding.BarcodeType[] _supported2D = new[]
+        static Alnotor.Barcoding.BarcodeType[] _supportedBarcodeTypes = new[]
         {
             Alnotor.Barcoding.BarcodeType.UPCA,
             Alnotor.Barcoding.BarcodeType.UPCE1,
@@ -113,7 +113,7 @@ namespace MobileSMARTS.Dornerix
         };
         #endregion
 
-        private Dictionary<Alnotor.Barcoding.BarcodeType, string> TypeToAlies = new Dictionary<Alnotor.Barcoding.BarcodeType, string>() {
+        private Dictionary<Alnotor.Barcoding.BarcodeType, string> TypeToAlias = new Dictionary<Alnotor.Barcoding.BarcodeType, string>() {
                 { Alnotor.Barcoding.BarcodeType.UPCE_CHK,"Transfer UPC-E Identifying code" },
                 { Alnotor.Barcoding.BarcodeType.UPCA_CHK, "Transfer UPC-A Identifying code" },
                 { Alnotor.Barcoding.BarcodeType.UPCE, "UPC-E" },
@@ -159,7 +159,7 @@ namespace MobileSMARTS.Dornerix
 
                 // чтобы потом в файл зиписать ключи
                 _settingsReceiver = new SettingsReceiver();
-                _settingsReceiver.SettingsReciverEvent += ChangeDefSettingsFromShared;
+                _settingsReceiver.SettingsReceiverEvent += ChangeDefSettingsFromShared;
                 context.RegisterReceiver(_settingsReceiver, new IntentFilter("com.alnotor.SCANNER_SET_SETTINGS"));
                 GetDefSettingIntent();
                 base.Initialize();
@@ -362,9 +362,9 @@ namespace MobileSMARTS.Dornerix
                 foreach (var item in _defsettings)
                 {
                     // создгется соттинг из префов1, где ключ - имя типа, значение - off или on, для каждого типа
-                    if (TypeToAlies.ContainsKey(item.Key))
+                    if (TypeToAlias.ContainsKey(item.Key))
                     {
-                        scannerSettings.Add(new SwitchTypeScannerSetting(item.Key.ToString(), item.Value, TypeToAlies[item.Key]));
+                        scannerSettings.Add(new SwitchTypeScannerSetting(item.Key.ToString(), item.Value, TypeToAlias[item.Key]));
                         continue;
                     }
                     scannerSettings.Add(new SwitchTypeScannerSetting(item.Key.ToString(), item.Value));
@@ -419,7 +419,7 @@ namespace MobileSMARTS.Dornerix
             {
                 if ((_scanner != null) & _isOpen)
                 {
-                    foreach (Alnotor.Barcoding.BarcodeType barcode in _supported2D)
+                    foreach (Alnotor.Barcoding.BarcodeType barcode in _supportedBarcodeTypes)
                     {
                         GetParams(barcode);
                     }
@@ -639,7 +639,7 @@ namespace MobileSMARTS.Dornerix
             }
         }
         #endregion
-        public void OnDecodeComplete(DecodeInfo scanAPIDecoreResult)
+        public void OnDecodeComplete(DecodeInfo decodeInfo)
         {
             lock (_lock)
             {
@@ -649,9 +649,9 @@ namespace MobileSMARTS.Dornerix
                 }
             }
 
-            Alnotor.Log.Write("OnDecode Complete: barcode " + scanAPIDecoreResult.Barcode + " codetype " + scanAPIDecoreResult.Codetype, Alnotor.Log.LogType.Info);
+            Alnotor.Log.Write("OnDecode Complete: barcode " + decodeInfo.Barcode + " codetype " + decodeInfo.Codetype, Alnotor.Log.LogType.Info);
 
-            string scanCode = scanAPIDecoreResult.Barcode;
+            string scanCode = decodeInfo.Barcode;
 
             TurnOff();
             // шлется команда на последующее отключение
@@ -674,7 +674,7 @@ namespace MobileSMARTS.Dornerix
             System.Threading.Thread.Sleep(40);
 
             // вызов обработки полученных данных
-            base.OnScan(scanCode, NativeToBarcodeType(scanAPIDecoreResult.Codetype));
+            base.OnScan(scanCode, NativeToBarcodeType(decodeInfo.Codetype));
         }
 
         protected override void Dispose(bool disposing)
@@ -952,7 +952,7 @@ namespace MobileSMARTS.Dornerix
                     if (enableOnlyThis)
                     {
                         //	Enable type only 											
-                        foreach (Alnotor.Barcoding.BarcodeType barcode in _supported2D)
+                        foreach (Alnotor.Barcoding.BarcodeType barcode in _supportedBarcodeTypes)
                         {
                             if (barcode != type)
                             {
@@ -1026,7 +1026,7 @@ namespace MobileSMARTS.Dornerix
             {
                 if (_scanner != null && _isOpen)
                 {
-                    foreach (Alnotor.Barcoding.BarcodeType barcode in _supported2D)
+                    foreach (Alnotor.Barcoding.BarcodeType barcode in _supportedBarcodeTypes)
                     {
                         int codenative = BarcodeTypeToNative(barcode);
                         _settings[barcode] = ConvertFromScannerSettingsValue(barcode, _scanner.GetParams(codenative));
@@ -1083,10 +1083,10 @@ namespace MobileSMARTS.Dornerix
                 string xml = intent.GetStringExtra("xml");
                 //Gets the last activated Scanner Settings as XML string
                 var scannerSettings = ScannerSettingsSerializer.Deserialize(xml);
-                SettingsReciverEvent?.Invoke(this, scannerSettings);
+                SettingsReceiverEvent?.Invoke(this, scannerSettings);
             }
 
-            public event EventHandler<ScannerSettings> SettingsReciverEvent;
+            public event EventHandler<ScannerSettings> SettingsReceiverEvent;
         }
         #endregion
 

@@ -7,7 +7,7 @@ namespace MobileSMARTS.Dornerix
 {
     public class SettingsReceiver : BroadcastReceiver
     {
-        public event EventHandler<SettingAtomCollection> SettingsReciverEvent;
+        public event EventHandler<SettingAtomCollection> SettingsReceiverEvent;
         private SettingAtomCollection _settings = new SettingAtomCollection();
         public override void OnReceive(Context context, Intent intent)
         {
@@ -15,7 +15,7 @@ namespace MobileSMARTS.Dornerix
             var deserializer = new XmlSerializer();
             deserializer.TypeProvider.Add(typeof(SettingAtom), "Setting");
             deserializer.TypeProvider.Add(typeof(SettingAtomCollection), "SettingsList");
-            SettingsReciverEvent?.Invoke(this, (SettingAtomCollection)deserializer.Deserialize(xml));
+            SettingsReceiverEvent?.Invoke(this, (SettingAtomCollection)deserializer.Deserialize(xml));
         }
     }
 }

@@ -27,21 +27,21 @@ namespace Alnotor.Warehouse.Compact.Dornerix
 
             if (service != null)
             {
-                RemoteBarcodeScannerBase scannerAPI = service.Scanner;
-                if (scannerAPI != null)
+                RemoteBarcodeScannerBase scanner = service.Scanner;
+                if (scanner != null)
                 {
-                    MobileSMARTS.Dornerix.ScannerDefault mits = scannerAPI as MobileSMARTS.Dornerix.ScannerDefault;
-                    if (mits != null)
-                        mits.Reinit();
+                    MobileSMARTS.Dornerix.ScannerDefault scannerDefault = scanner as MobileSMARTS.Dornerix.ScannerDefault;
+                    if (scannerDefault != null)
+                        scannerDefault.Reinit();
                 }
             }
         }
 
 
-        string idd = null;
+        string deviceId = null;
         public override string GetModelAndCode()
         {
-            if (idd == null)
+            if (deviceId == null)
             {
                 string id = string.Empty;
                 try
@@ -59,8 +59,8 @@ namespace Alnotor.Warehouse.Compact.Dornerix
                 {
                     if (id.Contains(","))
                     {
-                        var pc = id.Split(',');
-                        id = pc[0];
+                        var parts = id.Split(',');
+                        id = parts[0];
                     }
                 }
 
@@ -68,9 +68,9 @@ namespace Alnotor.Warehouse.Compact.Dornerix
                 mcKey = mcKey.Trim();
                 mcKey = mcKey.Trim('-');
                 mcKey = mcKey.Replace(" ", "");
-                idd = mcKey;
+                deviceId = mcKey;
             }
-            return idd;
+            return deviceId;
         }
 
 
@@ -194,7 +194,7 @@ namespace Alnotor.Warehouse.Compact.Dornerix
 
         private Dictionary<int, int> GetAllSettings(Com.Dornerix.Scanner.Scanner scanner)
         {
-            Dictionary<int, int> ss = new Dictionary<int, int>();
+            Dictionary<int, int> settings = new Dictionary<int, int>();
             var settingsProvider = context.GetSharedPreferences("ScannerSettings", FileCreationMode.Private);
             var settingsEditor = settingsProvider.Edit();
 
@@ -204,11 +204,11 @@ namespace Alnotor.Warehouse.Compact.Dornerix
                 int key = res.KeyAt(i);
                 int value = scanner.GetParams(key);
                 settingsEditor.PutString(key.ToString(), value.ToString());
-                ss.Add(key, value);
+                settings.Add(key, value);
             }
             settingsEditor.Commit();
 
-            return ss;
+            return settings;
         }
         public override bool IsSettingsAvailable
         {
@@ -252,7 +252,7 @@ namespace Alnotor.Warehouse.Compact.Dornerix
                 try
                 {
                     if (_scanner != null && isOpened)
-                        foreach (BarcodeType supportedType in Supported2D)
+                        foreach (BarcodeType supportedType in SupportedBarcodeTypes)
                         {
                             int params_type = BarcodeTypeToNative(supportedType);
                             defsettings.Add(supportedType, _scanner.GetParams(params_type) == 1);
@@ -369,10 +369,10 @@ namespace Alnotor.Warehouse.Compact.Dornerix
             }
         }
 
-        public void OnDecodeComplete(DecodeInfo p0)
+        public void OnDecodeComplete(DecodeInfo decodeInfo)
         {
-            Log.Write("OnDecode Complete: barcode " + p0.Barcode + " codetype " + p0.Codetype);
-            string barCode = p0.Barcode;
+            Log.Write("OnDecode Complete: barcode " + decodeInfo.Barcode + " codetype " + decodeInfo.Codetype);
+            string barCode = decodeInfo.Barcode;
 
             TurnOff();
             try { _scanner.StopScan(); }
@@ -554,7 +554,7 @@ namespace Alnotor.Warehouse.Compact.Dornerix
 
 
 
-        static BarcodeType[] Supported2D = {
+        static BarcodeType[] SupportedBarcodeTypes = {
                 BarcodeType.UPCA, BarcodeType.UPCE, BarcodeType.UPCE1,
                 BarcodeType.EAN8, BarcodeType.EAN13, BarcodeType.Bookland,
                 BarcodeType.Code128, BarcodeType.GS1_128, BarcodeType.ISBT128,
@@ -571,7 +571,7 @@ namespace Alnotor.Warehouse.Compact.Dornerix
                 {
                     if (enableOnlyThis)
                     {
-                        foreach (BarcodeType defaultType in Supported2D)
+                        foreach (BarcodeType defaultType in SupportedBarcodeTypes)
                         {
                             if (defaultType != type)
                             {
@@ -642,7 +642,7 @@ namespace Alnotor.Warehouse.Compact.Dornerix
             try
             {
                 if (_scanner != null && isOpened)
-                    foreach (BarcodeType supportedType in Supported2D)
+                    foreach (BarcodeType supportedType in SupportedBarcodeTypes)
                     {
                         int params_type = BarcodeTypeToNative(supportedType);
                         settings.Add(supportedType, _scanner.GetParams(params_type) == 1);

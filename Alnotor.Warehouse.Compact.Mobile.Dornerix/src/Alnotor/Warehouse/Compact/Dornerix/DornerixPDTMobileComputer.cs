@@ -37,10 +37,10 @@ namespace Alnotor.Warehouse.Compact.Dornerix
                 RemoteBarcodeScannerBase scanner = service.Scanner;
                 if (scanner != null)
                 {
-                    MobileSMARTS.Dornerix.ScannerDefault scannerInt = scanner as MobileSMARTS.Dornerix.ScannerDefault;
-                    if (scannerInt != null)
+                    MobileSMARTS.Dornerix.ScannerDefault scannerDefault = scanner as MobileSMARTS.Dornerix.ScannerDefault;
+                    if (scannerDefault != null)
                     {
-                        scannerInt.Reinit();
+                        scannerDefault.Reinit();
                     }
                 }
             }
@@ -49,14 +49,14 @@ namespace Alnotor.Warehouse.Compact.Dornerix
         /// <summary>
         /// Cached device ID; computed on first call and reused for the life of this object.
         /// </summary>
-        private string idd = null;
+        private string deviceId = null;
 
         public override string GetModelAndCode()
         {
             // Serial lookup order: vendor Misc API, then on Android 10 (API 29) and later the base
             // ID, before that Build.GetSerial, and finally Build.Serial when the result is empty.
             // "ERRORID" is returned without caching, so a later call tries again.
-            if (idd == null)
+            if (deviceId == null)
             {
                 string snum = string.Empty;
 
@@ -100,15 +100,15 @@ namespace Alnotor.Warehouse.Compact.Dornerix
                 // The ID is prefixed by model family, e.g. serial "A1B2" on an AUTOID Q7 gives
                 // "Q7-A1B2", elsewhere "PDT-A1B2".
                 string nameModel = (Build.Model == "AUTOID Q7") ? "Q7" : "PDT";
-                string textidd = nameModel + "-" + snum;
-                textidd = textidd.Trim();
+                string id = nameModel + "-" + snum;
+                id = id.Trim();
                 // Trailing NUL characters and all spaces are stripped so the same device always
                 // yields the same ID string.
-                textidd = textidd.Trim('\0');
-                textidd = textidd.Replace(" ", "");
-                idd = textidd;
+                id = id.Trim('\0');
+                id = id.Replace(" ", "");
+                deviceId = id;
             }
-            return idd;
+            return deviceId;
         }
 
         public override string GetManufacturer()
@@ -130,8 +130,8 @@ namespace Alnotor.Warehouse.Compact.Dornerix
                 {
                     return hasArrows.Value;
                 }
-                string a = Build.Model.ToLowerInvariant();
-                if (a == "pdt-d3p" || a == "autoid q7" || a == "autoid q9" || a == "autoid q9c" )
+                string model = Build.Model.ToLowerInvariant();
+                if (model == "pdt-d3p" || model == "autoid q7" || model == "autoid q9" || model == "autoid q9c" )
                 {
                     return true;
                 }

@@ -16,7 +16,7 @@ namespace Alnotor.Warehouse.Compact.Dornerix
 	    /// </summary>
 	    public static readonly string SCANACTION = "com.android.server.scannerservice.broadcast";
 	    public static readonly string ScannerENABLED = "com.android.scanner.ENABLED";
-	    public static readonly string ScannerdData = "scannerdata";
+	    public static readonly string ScannerData = "scannerdata";
 
 		/*Barcode property constants*/
 	    public static readonly string CodeType = "codetype";

@@ -157,11 +157,11 @@ namespace Alnotor.Warehouse.Compact.Dornerix
             return true;
         }
 
-        public void OnDecodeComplete(DecodeInfo p0)
+        public void OnDecodeComplete(DecodeInfo decodeInfo)
         {
             // A symbology name that NativeToBarcodeType does not recognise is reported as type -1,
             // not dropped.
-            OnScan(p0.Barcode, NativeToBarcodeType(p0.Codetype));
+            OnScan(decodeInfo.Barcode, NativeToBarcodeType(decodeInfo.Codetype));
         }
 
         protected override void OnGlobalKeyDown(Android.Views.View.KeyEventArgs e)
@@ -355,8 +355,8 @@ namespace Alnotor.Warehouse.Compact.Dornerix
                 case Alnotor.Barcoding.BarcodeType.UPU_FICS_POSTAL: return DornerixParametersHelper.UPU_FICS_POSTAL;
                 case Alnotor.Barcoding.BarcodeType.USPS_4CB: return DornerixParametersHelper.USPS_4CB;
 
-                // RSS_LIMIT_CC is in Supported2D but has no case here, so it always maps to -1 and
-                // is skipped.
+                // RSS_LIMIT_CC is in SupportedBarcodeTypes but has no case here, so it always maps
+                // to -1 and is skipped.
                 default: return -1;
             }
         }
@@ -371,11 +371,11 @@ namespace Alnotor.Warehouse.Compact.Dornerix
                 {
                     var param = -1;
 
-                    // With enableOnlyThis set, every other type in Supported2D is turned off
-                    // first. If the requested type maps to -1, every mapped type ends up off and
+                    // With enableOnlyThis set, every other type in SupportedBarcodeTypes is turned
+                    // off first. If the requested type maps to -1, every mapped type ends up off and
                     // none is turned on.
                     if (enableOnlyThis)
-                        foreach (var barcodeType in Supported2D)
+                        foreach (var barcodeType in SupportedBarcodeTypes)
                         {
                             // Types that share a parameter with the requested one, such as
                             // TRIOPTIC for COMPOSITE_TLC_39, are written 0 here. The final write
@@ -440,10 +440,9 @@ namespace Alnotor.Warehouse.Compact.Dornerix
         }
 
         /// <summary>
-        /// The list used to switch others off in EnableBarcodeType. Despite its name, it also holds
-        /// linear and postal symbologies.
+        /// The list used to switch others off in EnableBarcodeType: linear, postal and 2D symbologies.
         /// </summary>
-        private static readonly Alnotor.Barcoding.BarcodeType[] Supported2D = new Alnotor.Barcoding.BarcodeType[]
+        private static readonly Alnotor.Barcoding.BarcodeType[] SupportedBarcodeTypes = new Alnotor.Barcoding.BarcodeType[]
         {
             Alnotor.Barcoding.BarcodeType.UPCA,
             Alnotor.Barcoding.BarcodeType.UPCE,

@@ -21,7 +21,7 @@ namespace Alnotor.Warehouse.Compact.Dornerix
         /// Symbologies this class can switch on or off. Every entry is read back in Connect and
         /// BackupSymbologySettings, so adding a type here also needs a case in BarcodeTypeToNative.
         /// </summary>
-        private static readonly BarcodeType[] Supported2D = new BarcodeType[]{
+        private static readonly BarcodeType[] SupportedBarcodeTypes = new BarcodeType[]{
             BarcodeType.UPCA,
             BarcodeType.UPCE,
             BarcodeType.UPCE1,
@@ -156,14 +156,14 @@ namespace Alnotor.Warehouse.Compact.Dornerix
                 // are dropped.
                 Settings = new Dictionary<int, int>();
 
-                var bw = context.GetSharedPreferences("ScannerSettings", Android.Content.FileCreationMode.Private);
+                var prefs = context.GetSharedPreferences("ScannerSettings", Android.Content.FileCreationMode.Private);
                 // Stored keys and values are decimal strings written by GetAllSettings. Any entry
                 // that fails to parse, or repeats a key, is skipped and does not stop the load.
-                foreach (var c in bw.All)
+                foreach (var entry in prefs.All)
                 {
                     try
                     {
-                        Settings.Add(int.Parse(c.Key), int.Parse((c.Value ?? "").ToString()));
+                        Settings.Add(int.Parse(entry.Key), int.Parse((entry.Value ?? "").ToString()));
                     }
                     catch { }
                 }
@@ -274,7 +274,7 @@ namespace Alnotor.Warehouse.Compact.Dornerix
                 {
                     if (_scanner != null && isOpened)
                     {
-                        foreach (var t in Supported2D)
+                        foreach (var t in SupportedBarcodeTypes)
                         {
                             var v = BarcodeTypeToNative(t);
                             // Only the value 1 counts as enabled. A failure partway through leaves
@@ -436,10 +436,10 @@ namespace Alnotor.Warehouse.Compact.Dornerix
         /// passed on, so the app must call TurnOn again before the next trigger press starts a
         /// scan.
         /// </summary>
-        public void OnDecodeComplete(DecodeInfo p0)
+        public void OnDecodeComplete(DecodeInfo decodeInfo)
         {
-            Log.Write("OnDecode Complete: barcode " + p0.Barcode + " codetype " + p0.Codetype);
-            String barCode = p0.Barcode; //код для передачи в приложение
+            Log.Write("OnDecode Complete: barcode " + decodeInfo.Barcode + " codetype " + decodeInfo.Codetype);
+            String barCode = decodeInfo.Barcode; //код для передачи в приложение
             TurnOff();
             try
             {
@@ -456,7 +456,7 @@ namespace Alnotor.Warehouse.Compact.Dornerix
             Java.Lang.Thread.Sleep(100); //подождать 100 мс чтобы проигрался звук 
             // Decoder type names not listed in NativeToBarcodeType are reported as
             // BarcodeType.None.
-            base.OnScan(barCode, NativeToBarcodeType(p0.Codetype));
+            base.OnScan(barCode, NativeToBarcodeType(decodeInfo.Codetype));
 
 
         }
@@ -758,7 +758,7 @@ namespace Alnotor.Warehouse.Compact.Dornerix
                 {
                     if (enableOnlyThis)
                     {
-                        foreach (var t in Supported2D)
+                        foreach (var t in SupportedBarcodeTypes)
                         {
                             if (t != type)
                             {
@@ -845,7 +845,7 @@ namespace Alnotor.Warehouse.Compact.Dornerix
 
                 if (_scanner != null && isOpened)
                 {
-                    foreach (var t in Supported2D)
+                    foreach (var t in SupportedBarcodeTypes)
                     {
                         var v = BarcodeTypeToNative(t);
                         // GetParams is called even for -1 here, so an exception on an unmapped
@@ -902,13 +902,13 @@ namespace Alnotor.Warehouse.Compact.Dornerix
     /// </summary>
     public class ServiceBeepManager : Java.Lang.Object, MediaPlayer.IOnCompletionListener, MediaPlayer.IOnErrorListener, Java.IO.ICloseable
     {
-        private Android.Content.Context activity;
+        private Android.Content.Context context;
         private MediaPlayer mediaPlayer;
 
-        public ServiceBeepManager(Android.Content.Context activity)
+        public ServiceBeepManager(Android.Content.Context context)
         {
-            this.activity = activity;
-            this.mediaPlayer = this.BuildMediaPlayer(this.activity);
+            this.context = context;
+            this.mediaPlayer = this.BuildMediaPlayer(this.context);
         }
 
         public void PlayBeepSoundAndVibrate()
@@ -930,7 +930,7 @@ namespace Alnotor.Warehouse.Compact.Dornerix
             }
         }
 
-        private MediaPlayer BuildMediaPlayer(Android.Content.Context activity)
+        private MediaPlayer BuildMediaPlayer(Android.Content.Context context)
         {
             var mediaPlayer = new MediaPlayer();
             mediaPlayer.SetAudioStreamType(Android.Media.Stream.Music);
@@ -938,7 +938,7 @@ namespace Alnotor.Warehouse.Compact.Dornerix
             mediaPlayer.SetOnErrorListener(this);
             try
             {
-                Android.Content.Res.AssetFileDescriptor file = activity.Resources.OpenRawResourceFd(Resource.Raw.beep);
+                Android.Content.Res.AssetFileDescriptor file = context.Resources.OpenRawResourceFd(Resource.Raw.beep);
                 mediaPlayer.SetDataSource(file.FileDescriptor, file.StartOffset, file.Length);
                 file.Close();
                 mediaPlayer.SetVolume(BEEP_VOLUME_MAX, BEEP_VOLUME_MAX);
@@ -966,7 +966,7 @@ namespace Alnotor.Warehouse.Compact.Dornerix
             if (what != MediaError.ServerDied)
             {
                 mp.Release();
-                this.mediaPlayer = BuildMediaPlayer(activity);
+                this.mediaPlayer = BuildMediaPlayer(context);
             }
             return true;
         }
